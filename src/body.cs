@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns off gravity on the crash wreck once it reaches the road.
+/// </summary>
+public class body : MonoBehaviour {
+	
+	private void OnCollisionEnter(Collision obj)
+	{
+		if ((obj.gameObject.name == "road"))
+		{
+			base.rigidbody.useGravity = false;
+		}
+		return;
+	}
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Coin that reports itself to GM when the player passes within 0.3 units, then floats up and away
+/// for 3 seconds before being destroyed.
+/// </summary>
+public class collectCoin : MonoBehaviour {
+	private GameObject player;
+	private GameObject gm;
+	private float distance;
+	private bool far;
+	private bool destroy;
+	private Vector3 destroyPosition;
+	
+	private void Awake()
+	{
+		this.player = GameObject.Find("player");
+		this.gm = GameObject.Find("A_Manager");
+	}
+	
+	private void Update()
+	{
+		if(destroy)
+		{
+			destroyPosition.y = Mathf.LerpAngle(destroyPosition.y,
+			                                    destroyPosition.y + 5,
+			                                    Time.deltaTime * 3);
+			base.transform.position = destroyPosition;
+		}
+		this.distance = Vector3.Distance(this.player.transform.position, base.transform.position);
+		if ((((this.distance < 0.3f) && !this.far)))
+		{
+			// far guards against reporting the same coin more than once.
+			this.far = true;
+			this.gm.GetComponent<GM>().sendGem(base.transform.position);
+			destroyPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z + 3);
+			destroy = true;
+			Object.Destroy(gameObject, 3);
+		}
+		return;
+	}
+}

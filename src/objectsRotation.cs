@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class objectsRotation : MonoBehaviour
+{
+    public float speed;
+
+    private void Update()
+    {
+        // Spins around world up at speed radians per second.
+        base.transform.RotateAround(Vector3.up, this.speed * Time.deltaTime);
+    }
+}
