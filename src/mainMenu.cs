@@ -75,6 +75,7 @@ public class mainMenu : MonoBehaviour
         if (!PlayerPrefs.HasKey("gems"))
         {
             PlayerPrefs.SetInt("playerNum", 1);
+            PlayerPrefs.SetInt("audioLis", 1);
             PlayerPrefs.SetInt("coins", 0);
             PlayerPrefs.SetInt("score", 0);
             PlayerPrefs.SetInt("hScore", 0);

@@ -1,0 +1,147 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>One test a job, in the order of the start issue.</summary>
+public class Jobs : Play
+{
+    [Fact]
+    public void FirstLaunchSetsDefaultsAndPlayOpensThePicker()
+    {
+        Start(0);
+        Wait(0.1f);
+        Assert.Equal(1, PlayerPrefs.GetInt("audioLis"));
+        Assert.Equal(1, PlayerPrefs.GetInt("playerNum"));
+        Assert.Equal("lock", PlayerPrefs.GetString("bike2"));
+        Click(648, 356);
+        Assert.Equal(1, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void MenuShowsAdsAndQuits()
+    {
+        Start(0);
+        Wait(0.1f);
+        Click(654, 612);
+        Assert.Contains("[ad] interstitial", output.ToString());
+        Engine.Load(0);
+        Wait(0.1f);
+        Press(KeyCode.Escape);
+        Assert.Contains("[ad] exit interstitial", output.ToString());
+        Click(93, 75);
+        Assert.True(Engine.quit);
+    }
+
+    [Fact]
+    public void MenuTrafficMovesPastTheCar()
+    {
+        Start(0);
+        Wait(3.1f);
+        GameObject car = GameObject.Find("car(Clone)");
+        Assert.Equal(55, car.transform.position.z, 0);
+        Wait(20);
+        Assert.True(car.transform.position.z < GameObject.Find("car 1").transform.position.z);
+    }
+
+    [Fact]
+    public void PickerSlidesBikesAndStartsTheRace()
+    {
+        Start(1);
+        Wait(0.1f);
+        Transform players = GameObject.Find("Players").transform;
+        Click(1220, 360);
+        Wait(0.5f);
+        Assert.InRange(players.position.x, -10, -3);
+        Wait(0.6f);
+        Assert.Equal(-13, players.position.x);
+        Click(60, 360);
+        Wait(1.1f);
+        Assert.Equal(0, players.position.x);
+        Click(1220, 360);
+        Click(640, 645);
+        Assert.Equal(2, PlayerPrefs.GetInt("playerNum"));
+        Assert.Equal(2, Application.loadedLevel);
+        Engine.Load(1);
+        Press(KeyCode.Escape);
+        Assert.Equal(0, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void CountdownHoldsTheRaceAndSkinFollowsTheChoice()
+    {
+        Start(2);
+        PlayerPrefs.SetInt("playerNum", 2);
+        Transform player = GameObject.Find("player").transform;
+        GUIText countdown = GameObject.Find("Countdown").GetComponent<GUIText>();
+        var shown = new List<string>();
+        while (shown.LastOrDefault() != "GO!")
+        {
+            Engine.Frame();
+            if (shown.LastOrDefault() != countdown.text)
+                shown.Add(countdown.text);
+            Assert.True(countdown.text == "GO!" || player.position.z == 0);
+        }
+        Wait(0.6f);
+        Assert.Equal(new[] { "1", "2", "3", "GO!" }, shown);
+        Assert.Equal("", countdown.text);
+        Assert.True(player.position.z > 0);
+        Assert.Equal("bike2", GameObject.Find("Skins").GetComponent<playerSwitcher>().bikeMaterial.mainTexture.name);
+    }
+
+    [Fact]
+    public void ThrottleShiftsGearsAndArrowsSteer()
+    {
+        GameObject player = Race();
+        Player bike = player.GetComponent<Player>();
+        GUIText meter = GameObject.Find("SpeedoMeter").GetComponent<GUIText>();
+        Input.held.Add(KeyCode.UpArrow);
+        float z = player.transform.position.z, pitch = 0;
+        for (int frame = 0; bike.gears < 5; frame++)
+        {
+            int gear = bike.gears;
+            Engine.Frame();
+            Assert.True(frame < 600, "top gear within 10 s");
+            if (bike.gears != gear)
+            {
+                // A shift comes at the first pitch over the gear's threshold; only top gear keeps it.
+                Assert.Equal(gear + 1, bike.gears);
+                Assert.True(pitch <= bike.gearsValue[gear - 1]);
+                Assert.Equal(bike.gears == 5 ? bike.gearsValue[3] : 1, player.GetComponent<AudioSource>().pitch);
+            }
+            pitch = player.GetComponent<AudioSource>().pitch;
+        }
+        Assert.True(int.Parse(meter.text) > 80);
+        Assert.InRange(player.transform.position.z - z, 70, 90);
+        Input.held.Remove(KeyCode.UpArrow);
+        Engine.Frame();
+        Assert.Equal(1, bike.gears);
+        Input.held.Add(KeyCode.RightArrow);
+        Wait(0.5f);
+        Assert.True(player.transform.position.x < -1);
+        Assert.InRange(player.transform.eulerAngles.z, 5, 10);
+    }
+
+    [Fact]
+    public void CoinsAndCarsAppearAheadAndPassedCoinsFillTheBar()
+    {
+        GameObject player = Race(true);
+        ProgressBarCoins bar = GameObject.Find("CoinBar").GetComponent<ProgressBarCoins>();
+        Input.held.Add(KeyCode.UpArrow);
+        Wait(4.5f);
+        GameObject car = GameObject.Find("car(Clone)");
+        Assert.True(car.transform.position.z > player.transform.position.z + 40);
+        Assert.True(GameObject.Find("coin(Clone)").transform.position.z > player.transform.position.z);
+        // The road is cleared so that the bike rides on to the coins.
+        GameObject.Find("TrafficSpawner").GetComponent<spawner>().waitTime = 1000;
+        UnityEngine.Object.Destroy(car);
+        for (int frame = 0; bar.totalCoins == 0; frame++)
+        {
+            Assert.True(frame < 1200, "a coin within 20 s");
+            Engine.Frame();
+        }
+        Assert.Contains("♪ coin", output.ToString());
+        Wait(1);
+        Assert.InRange(bar.fillProgress.pixelInset.width, 27, 30);
+    }
+}
