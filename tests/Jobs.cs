@@ -128,7 +128,7 @@ public class Jobs : Play
         GameObject player = Race(true);
         ProgressBarCoins bar = GameObject.Find("CoinBar").GetComponent<ProgressBarCoins>();
         Input.held.Add(KeyCode.UpArrow);
-        Wait(4.5f);
+        Wait(3);
         GameObject car = GameObject.Find("car(Clone)");
         Assert.True(car.transform.position.z > player.transform.position.z + 40);
         Assert.True(GameObject.Find("coin(Clone)").transform.position.z > player.transform.position.z);
@@ -143,5 +143,84 @@ public class Jobs : Play
         Assert.Contains("♪ coin", output.ToString());
         Wait(1);
         Assert.InRange(bar.fillProgress.pixelInset.width, 27, 30);
+    }
+
+    [Fact]
+    public void CrashThenGameOverSavesTheRaceAndOffersAnother()
+    {
+        GameObject player = Race();
+        CarAhead(player);
+        Wait(0.5f);
+        Assert.True(GM.dead);
+        Assert.Equal(0.7f, Time.timeScale);
+        Transform wreck = GameObject.Find("wreck(Clone)").transform;
+        Wait(1);
+        float y = wreck.position.y;
+        Wait(1);
+        Assert.InRange(wreck.position.y, 0, 0.5f);
+        Assert.Equal(y, wreck.position.y);
+        int score = (int)player.transform.position.z;
+        Click(745, 360);
+        Assert.Equal(3, Application.loadedLevel);
+        Assert.Equal(score, PlayerPrefs.GetInt("score"));
+        Assert.Equal(score, PlayerPrefs.GetInt("hScore"));
+        Engine.Frame();
+        Assert.Contains($"Score: {score}", string.Join("\n", Engine.drawn));
+        Click(978, 470);
+        Assert.Equal(2, Application.loadedLevel);
+        Engine.Load(3);
+        Click(409, 470);
+        Assert.Equal(0, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void RidingOnPlacesSegmentsAheadAndChangesTheScenery()
+    {
+        GameObject player = Race();
+        GameObject[] levels = player.GetComponent<levelGenerator>().levels;
+        Material road = GameObject.Find("Road").GetComponent<RoadCurves>().materials[0];
+        Input.held.Add(KeyCode.UpArrow);
+        Wait(3);
+        Assert.NotEqual(0, road.GetVector("_QOffset").x);
+        Assert.True(GameObject.Find("Sky").GetComponent<Renderer>().material.mainTextureOffset.x > 0);
+        Transform coin = GameObject.Find("coin(Clone)").transform;
+        Vector3 turn = coin.eulerAngles;
+        Engine.Frame();
+        Assert.NotEqual(turn, coin.eulerAngles);
+        while (player.transform.position.z < 370)
+            Engine.Frame();
+        Assert.True(levels[2].activeSelf);
+        Assert.Equal(361.875f, levels[2].transform.position.z);
+        Assert.False(levels[1].activeSelf);
+        Assert.True(GameObject.Find("snow"));
+    }
+
+    [Fact]
+    public void EscapePausesAndResumesTheRace()
+    {
+        Transform player = Race().transform;
+        Press(KeyCode.Escape);
+        float z = player.position.z;
+        Wait(1);
+        Assert.Equal(z, player.position.z);
+        Press(KeyCode.Escape);
+        Assert.True(player.position.z > z);
+    }
+
+    [Fact]
+    public void CreditsBackAndTheSecretCode()
+    {
+        Start(4);
+        for (int i = 0; i < 6; i++)
+            Click(640, 450);
+        Engine.Frame();
+        Assert.Contains(Engine.drawn, d => d.StartsWith("Window"));
+        Engine.typed = "zarak";
+        Click(640, 325);
+        Assert.Equal(50000, PlayerPrefs.GetInt("coins"));
+        Engine.Frame();
+        Assert.DoesNotContain(Engine.drawn, d => d.StartsWith("Window"));
+        Click(646, 648);
+        Assert.Equal(0, Application.loadedLevel);
     }
 }

@@ -23,14 +23,15 @@ public abstract class Play
         Engine.Load(scene);
     }
 
-    /// <summary>The race after the countdown, sound on, without traffic unless asked for.</summary>
+    /// <summary>The race once the countdown and the spawners' start are over, sound on, without
+    /// traffic unless asked for.</summary>
     protected static GameObject Race(bool traffic = false)
     {
         Start(2);
         PlayerPrefs.SetInt("audioLis", 1);
         if (!traffic)
             GameObject.Find("TrafficSpawner").GetComponent<spawner>().waitTime = 1000;
-        Wait(2.6f);
+        Wait(4.1f);
         return GameObject.Find("player");
     }
 
