@@ -75,13 +75,13 @@ public class Jobs : Play
         Transform player = GameObject.Find("player").transform;
         GUIText countdown = GameObject.Find("Countdown").GetComponent<GUIText>();
         var shown = new List<string>();
-        while (shown.LastOrDefault() != "GO!")
+        WaitFor(() =>
         {
-            Engine.Frame();
             if (shown.LastOrDefault() != countdown.text)
                 shown.Add(countdown.text);
             Assert.True(countdown.text == "GO!" || player.position.z == 0);
-        }
+            return countdown.text == "GO!";
+        }, 4);
         Wait(0.6f);
         Assert.Equal(new[] { "1", "2", "3", "GO!" }, shown);
         Assert.Equal("", countdown.text);
@@ -135,11 +135,7 @@ public class Jobs : Play
         // The road is cleared so that the bike rides on to the coins.
         GameObject.Find("TrafficSpawner").GetComponent<spawner>().waitTime = 1000;
         UnityEngine.Object.Destroy(car);
-        for (int frame = 0; bar.totalCoins == 0; frame++)
-        {
-            Assert.True(frame < 1200, "a coin within 20 s");
-            Engine.Frame();
-        }
+        WaitFor(() => bar.totalCoins > 0, 20);
         Assert.Contains("♪ coin", output.ToString());
         Wait(1);
         Assert.InRange(bar.fillProgress.pixelInset.width, 27, 30);
@@ -187,8 +183,7 @@ public class Jobs : Play
         Vector3 turn = coin.eulerAngles;
         Engine.Frame();
         Assert.NotEqual(turn, coin.eulerAngles);
-        while (player.transform.position.z < 370)
-            Engine.Frame();
+        WaitFor(() => player.transform.position.z > 370, 30);
         Assert.True(levels[2].activeSelf);
         Assert.Equal(361.875f, levels[2].transform.position.z);
         Assert.False(levels[1].activeSelf);

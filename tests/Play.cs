@@ -41,6 +41,16 @@ public abstract class Play
             Engine.Frame();
     }
 
+    /// <summary>Runs frames until the condition holds, and fails after the given seconds.</summary>
+    protected static void WaitFor(Func<bool> condition, float seconds)
+    {
+        for (int frame = 0; !condition(); frame++)
+        {
+            Assert.True(frame < seconds * 60, $"not within {seconds} s");
+            Engine.Frame();
+        }
+    }
+
     protected static void Click(float x, float y)
     {
         Engine.click = new Vector2(x, y);

@@ -82,8 +82,7 @@ public class Rules : Play
         Assert.InRange(fill.pixelInset.width, 260, 270);
         Assert.False(GameObject.Find("barFull(Clone)"));
         gm.sendGem(player.transform.position);
-        while (!GameObject.Find("barFull(Clone)"))
-            Engine.Frame();
+        WaitFor(() => GameObject.Find("barFull(Clone)"), 2);
         Assert.Equal(0, fill.pixelInset.width);
     }
 
@@ -95,14 +94,12 @@ public class Rules : Play
         Input.held.Add(KeyCode.UpArrow);
         Wait(1);
         Assert.True(levels[1].activeSelf);
-        while (!levels[4].activeSelf)
-            Engine.Frame();
+        WaitFor(() => levels[4].activeSelf, 70);
         Wait(3.9f);
         Assert.False(GameObject.Find("rain"));
         Wait(0.2f);
         Assert.True(GameObject.Find("rain"));
-        while (!levels[1].activeSelf)
-            Engine.Frame();
+        WaitFor(() => levels[1].activeSelf, 50);
         Assert.Equal(5 * 361.875f, levels[1].transform.position.z);
         Assert.Equal(-361.875f, levels[0].transform.position.z);
     }

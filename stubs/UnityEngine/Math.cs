@@ -97,7 +97,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static System.Random generator = new System.Random(1);
+        internal static System.Random generator = new System.Random();
         public static int Range(int min, int max) => generator.Next(min, max);
         public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
     }
