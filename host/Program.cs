@@ -28,7 +28,7 @@ public static class Program
         float[] n = arg.Split(' ').Select(s => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0).ToArray();
         switch (words[0])
         {
-            case "load": Engine.Load(int.TryParse(arg, out int i) ? i : Array.FindIndex(Engine.scenes, s => s.name == arg)); break;
+            case "load": Engine.Load(int.TryParse(arg, out int i) ? i : Engine.SceneIndex(arg)); break;
             case "click": Engine.click = new Vector2(n[0], n[1]); Frames(1); break;
             case "type": Engine.typed = arg; break;
             case "hold": Input.held.Add(Key(arg)); break;

@@ -53,6 +53,8 @@ namespace UnityEngine
             return g;
         }
 
+        public static int SceneIndex(string name) => Array.FindIndex(scenes, s => s.name == name);
+
         public static void Load(int index)
         {
             foreach (GameObject o in objects)
@@ -214,7 +216,7 @@ namespace UnityEngine
         public static RuntimePlatform platform;
         public static int loadedLevel;
         public static void LoadLevel(int index) => Engine.pending = index;
-        public static void LoadLevel(string name) => Engine.pending = Array.FindIndex(Engine.scenes, s => s.name == name);
+        public static void LoadLevel(string name) => Engine.pending = Engine.SceneIndex(name);
         public static void Quit() => Engine.quit = true;
     }
 
@@ -244,8 +246,12 @@ namespace UnityEngine
 
         static void Set(string key, object value)
         {
-            if (key != null)
-                values[key] = value;
+            values[key] = value;
+            Save();
+        }
+
+        static void Save()
+        {
             if (file != null)
                 File.WriteAllLines(file, values.Select(v => $"{v.Key}\t{v.Value.GetType().Name}\t{Convert.ToString(v.Value, CultureInfo.InvariantCulture)}"));
         }
@@ -262,7 +268,7 @@ namespace UnityEngine
         public static void DeleteAll()
         {
             values.Clear();
-            Set(null, null);
+            Save();
         }
     }
 

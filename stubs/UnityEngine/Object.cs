@@ -73,9 +73,6 @@ namespace UnityEngine
             g.prefab = false;
             g.components = components.Select(c => c.Clone(g)).ToList();
             g.transform = g.GetComponent<Transform>();
-            g.transform.children = new List<Transform>();
-            g.transform.parent = null;
-            g.transform.localPosition = transform.position;
             g.transform.parent = parent;
             foreach (Transform child in transform.children)
                 child.gameObject.Clone(g.transform);
@@ -132,6 +129,16 @@ namespace UnityEngine
         public void Translate(Vector3 v) => position += rotation * v;
         public void Rotate(Vector3 eulers) => rotation = rotation * Quaternion.Euler(eulers);
         public void RotateAround(Vector3 axis, float radians) => rotation = Quaternion.AngleAxis(radians * Mathf.Rad2Deg, axis) * rotation;
+
+        /// <summary>A clone stands where the original stands, with no parent and no children yet.</summary>
+        internal override Component Clone(GameObject owner)
+        {
+            Transform t = (Transform)base.Clone(owner);
+            t.localPosition = position;
+            t.parentTransform = null;
+            t.children = new List<Transform>();
+            return t;
+        }
     }
 
     public class MonoBehaviour : Component
