@@ -88,11 +88,10 @@ public static class Scenes
 
         GameObject player = Box(Obj("player", null, 0, 0.5f), 1, 1, 2);
         AudioSource engine = player.AddComponent<AudioSource>();
-        engine.clip = Art<AudioClip>("engine");
         engine.loop = true;
         Player bike = player.AddComponent<Player>();
         bike.gearsValue = new[] { 1.5f, 1.6f, 1.5f, 1.6f };
-        bike.normalSpeed = Art<AudioClip>("normalSpeed");
+        bike.normalSpeed = engine.clip = Art<AudioClip>("normalSpeed");
         bike.highSpeed = Art<AudioClip>("highSpeed");
         bike.crash = Art<AudioClip>("crash");
         bike.body = Obj("car 1", player);

@@ -58,6 +58,7 @@ public class Player : MonoBehaviour
         GM.pause = false;
         transform.eulerAngles = rotForSave;
         // The crash sound turned looping off, so the engine loop is restored here.
+        audio.clip = normalSpeed;
         audio.loop = true;
         cheat = true;
         shield.SetActive(true);

@@ -66,10 +66,12 @@ public class ProgressBarCoins : MonoBehaviour
         if(isApply)
         {
             // Eases the fill toward its target; the rate scales with bar width.
-            totalProgress = Mathf.LerpAngle(totalProgress, currentProgress, Time.deltaTime * persentFactor);
+            totalProgress = Mathf.Lerp(totalProgress, currentProgress, Time.deltaTime * persentFactor);
             if(totalProgress >= persentFactor * 100 - 10)
             {
                 totalProgress = 0;
+                totalCoins = 0;
+                currentProgress = 0;
                 ShowAnimation();
             }
             FullProgressPosition.width = totalProgress;

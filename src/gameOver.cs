@@ -43,7 +43,6 @@ public class gameOver : MonoBehaviour
         if (GUI.Button(new Rect(sw / 1.53f, sh / 1.72f, sw / 4.5f, sh / 7f), string.Empty, playagn))
         {
             Application.LoadLevel("gamePlay");
-            // xp is never read from prefs here, so this reset depends on its default.
             if (xp >= 100f)
             {
                 PlayerPrefs.SetFloat("xp", 0f);
@@ -61,6 +60,7 @@ public class gameOver : MonoBehaviour
         score = PlayerPrefs.GetInt("score");
         hScore = PlayerPrefs.GetInt("hScore");
         gems = PlayerPrefs.GetInt("gems");
+        xp = PlayerPrefs.GetFloat("xp");
         sw = Screen.width;
         sh = Screen.height;
         // Shows an interstitial each time the game-over screen opens.

@@ -48,7 +48,6 @@ public class mainMenu : MonoBehaviour
             if (NewAdmob.Admob.Interstitial.IsLoaded())
             {
                 NewAdmob.Admob.ShowInterstitial();
-                audioPlayer.playSound("button");
             }
             this.audioPlayer.playSound("button");
         }

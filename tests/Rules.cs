@@ -32,6 +32,8 @@ public class Rules : Play
         Click(535, 360);
         Assert.False(GM.dead);
         Assert.Equal(1, Time.timeScale);
+        // The engine loop comes back in place of the crash clip.
+        Assert.Equal(player.GetComponent<Player>().normalSpeed, player.GetComponent<AudioSource>().clip);
         GameObject shield = player.GetComponent<Player>().shield;
         CarAhead(player);
         Wait(2.8f);
@@ -74,7 +76,12 @@ public class Rules : Play
         GUITexture fill = GameObject.Find("barFill").GetComponent<GUITexture>();
         // Paused, so that only these coins count.
         Press(KeyCode.Escape);
-        for (int coin = 0; coin < 9; coin++)
+        // Seven coins at once: the fill eases up to them, not round the other way.
+        for (int coin = 0; coin < 7; coin++)
+            gm.sendGem(player.transform.position);
+        Wait(1.5f);
+        Assert.InRange(fill.pixelInset.width, 205, 210);
+        for (int coin = 7; coin < 9; coin++)
         {
             gm.sendGem(player.transform.position);
             Wait(1);
@@ -84,6 +91,12 @@ public class Rules : Play
         gm.sendGem(player.transform.position);
         WaitFor(() => GameObject.Find("barFull(Clone)"), 2);
         Assert.Equal(0, fill.pixelInset.width);
+        // The bar empties once, and the next coin is the first of the new bar.
+        Wait(1.5f);
+        Assert.False(GameObject.Find("barFull(Clone)"));
+        gm.sendGem(player.transform.position);
+        Wait(1);
+        Assert.InRange(fill.pixelInset.width, 27, 30);
     }
 
     [Fact]
