@@ -15,11 +15,11 @@ public class Traffic : MonoBehaviour
 
         if (!GM.pause && !GM.dead)
         {
-            base.transform.Translate(this.myPos * Time.deltaTime);
+            transform.Translate(this.myPos * Time.deltaTime);
         }
         else if (Application.loadedLevel == 0)
         {
-            base.transform.Translate(this.myPos * Time.deltaTime);
+            transform.Translate(this.myPos * Time.deltaTime);
         }
     }
 

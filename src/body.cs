@@ -7,10 +7,9 @@ public class body : MonoBehaviour {
 	
 	private void OnCollisionEnter(Collision obj)
 	{
-		if ((obj.gameObject.name == "road"))
+		if (obj.gameObject.name == "road")
 		{
-			base.rigidbody.useGravity = false;
+			rigidbody.useGravity = false;
 		}
-		return;
 	}
 }

@@ -25,18 +25,17 @@ public class collectCoin : MonoBehaviour {
 			destroyPosition.y = Mathf.LerpAngle(destroyPosition.y,
 			                                    destroyPosition.y + 5,
 			                                    Time.deltaTime * 3);
-			base.transform.position = destroyPosition;
+			transform.position = destroyPosition;
 		}
-		this.distance = Vector3.Distance(this.player.transform.position, base.transform.position);
-		if ((((this.distance < 0.3f) && !this.far)))
+		this.distance = Vector3.Distance(this.player.transform.position, transform.position);
+		if (this.distance < 0.3f && !this.far)
 		{
 			// far guards against reporting the same coin more than once.
 			this.far = true;
-			this.gm.GetComponent<GM>().sendGem(base.transform.position);
+			this.gm.GetComponent<GM>().sendGem(transform.position);
 			destroyPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z + 3);
 			destroy = true;
-			Object.Destroy(gameObject, 3);
+			Destroy(gameObject, 3);
 		}
-		return;
 	}
 }

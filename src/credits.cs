@@ -15,7 +15,6 @@ public class credits : MonoBehaviour {
 	
 	private void Start()
 	{
-		return;
 	}
 	
 	private void OnGUI()
@@ -30,6 +29,5 @@ public class credits : MonoBehaviour {
 			Application.LoadLevel(0);
 			GameObject.Find("AudioPlayer").GetComponent<AudioPlayer>().playSound("button");
 		}
-		return;
 	}
 }

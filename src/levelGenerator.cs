@@ -44,7 +44,7 @@ public class levelGenerator : MonoBehaviour
             this.isSnow = false;
             this.snow.SetActive(false);
         }
-        if ((this.levels[4].activeSelf || this.levels[5].activeSelf))
+        if (this.levels[4].activeSelf || this.levels[5].activeSelf)
         {
         	 if (!this.isRain)
             {
@@ -72,23 +72,23 @@ public class levelGenerator : MonoBehaviour
 
     private void OnTriggerEnter(Collider obj)
     {
-        if ((obj.gameObject.name == "activeTrigger"))
+        if (obj.gameObject.name == "activeTrigger")
         {
             // Cycles indices 1 through Length-1; index 0 is never placed.
-            if ((this.nextLevel < (this.levels.Length - 1)))
+            if (this.nextLevel < this.levels.Length - 1)
             {
-                this.nextLevel = (this.nextLevel + 1);
-                this.currentLevel = (this.nextLevel - 1);
+                this.nextLevel = this.nextLevel + 1;
+                this.currentLevel = this.nextLevel - 1;
                 this.changeLevel(this.nextLevel);
             }
             else
             {
                 this.nextLevel = 1;
-                this.currentLevel = (this.levels.Length - 1);
+                this.currentLevel = this.levels.Length - 1;
                 this.changeLevel(this.nextLevel);
             }
         }
-        if ((obj.gameObject.name == "deActiveTrigger"))
+        if (obj.gameObject.name == "deActiveTrigger")
         {
             // The first deActiveTrigger is skipped, as no segment is behind the start yet.
             if (this.deActiveTr)
@@ -105,7 +105,7 @@ public class levelGenerator : MonoBehaviour
 
     private void changeLevel(int num)
     {
-        this.zPosition = (this.zPosition + this.distance);
+        this.zPosition = this.zPosition + this.distance;
         this.nextPosition = new Vector3(0f, 0f, this.zPosition);
         this.levels[num].transform.position = this.nextPosition;
         this.levels[num].SetActive(true);

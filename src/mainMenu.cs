@@ -13,7 +13,7 @@ public class mainMenu : MonoBehaviour
     /// <summary>
     /// Field initialiser reads Screen size once, when the component is created.
     /// </summary>
-    private Rect bgRect = new Rect((float)(-Screen.width / 2), (float)(-Screen.height / 2), (float)Screen.width, (float)Screen.height);
+    private Rect bgRect = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);
     private GameObject bg;
     private bool exitAd;
 
@@ -59,7 +59,7 @@ public class mainMenu : MonoBehaviour
         }
         if (this.loadingB)
         {
-            GUI.Box(new Rect(((float)Screen.width) / 2f - 75f, ((float)Screen.height) / 2f - 75f, 150f, 150f), string.Empty, this.pleaseWait);
+            GUI.Box(new Rect(Screen.width / 2f - 75f, Screen.height / 2f - 75f, 150f, 150f), string.Empty, this.pleaseWait);
         }
     }
 
@@ -67,7 +67,7 @@ public class mainMenu : MonoBehaviour
     {
         if (this.audioPlayer == null)
         {
-            this.audioPlayer = (GameObject.Find("AudioPlayer").GetComponent(typeof(AudioPlayer)) as AudioPlayer);
+            this.audioPlayer = GameObject.Find("AudioPlayer").GetComponent<AudioPlayer>();
         }
         Time.timeScale = 1;
         // First launch is detected by a missing "gems" key, which this block does not set itself.

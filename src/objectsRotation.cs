@@ -7,6 +7,6 @@ public class objectsRotation : MonoBehaviour
     private void Update()
     {
         // Spins around world up at speed radians per second.
-        base.transform.RotateAround(Vector3.up, this.speed * Time.deltaTime);
+        transform.RotateAround(Vector3.up, this.speed * Time.deltaTime);
     }
 }

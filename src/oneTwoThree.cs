@@ -36,7 +36,7 @@ public class oneTwoThree : MonoBehaviour
             if (this.time > 3)
             {
                 this.guiT.text = "GO!";
-                base.StartCoroutine("dis");
+                StartCoroutine("dis");
                 isGo = true;
             }
         }

@@ -32,7 +32,7 @@ public class playerSelect : MonoBehaviour
         this.players = GameObject.Find("Players");
         if (GameObject.Find("AudioPlayer")!= null)
         {
-            this.sound = (GameObject.Find("AudioPlayer").GetComponent<AudioPlayer>());
+            this.sound = GameObject.Find("AudioPlayer").GetComponent<AudioPlayer>();
         }
     }
 

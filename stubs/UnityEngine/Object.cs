@@ -56,7 +56,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponents<T>() where T : Component => components.OfType<T>().ToArray();
         public bool CompareTag(string t) => tag == t;
 
