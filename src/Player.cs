@@ -15,7 +15,7 @@ public class Player : MonoBehaviour
     public AudioClip crash;
     public GameObject rareTyre;
     public GameObject rockets;
-    Vector3 myPos;
+    Vector3 velocity;
     Vector3 smoothSideMov;
     speedo speedoMeter;
     public GameObject bodyIns;
@@ -23,16 +23,16 @@ public class Player : MonoBehaviour
     GameObject bodyInsClone;
     public GameObject body;
     Vector3 rotForSave;
-    bool cheat;
-    float cheatTime;
+    bool shielded;
+    float shieldTime;
     public float[] gearsValue;
     public GameObject fireExp;
 
     // Use this for initialization
     void Start()
 	{
-        // Forward motion is myPos.z per second; Update keeps it in step with speed while racing.
-        myPos.z = speed;
+        // Forward motion is velocity.z per second; Update keeps it in step with speed while racing.
+        velocity.z = speed;
         speedoMeter = GameObject.Find ("SpeedoMeter").GetComponent<speedo>();
         if(PlayerPrefs.GetInt("audioLis") == 1)
         {
@@ -60,36 +60,36 @@ public class Player : MonoBehaviour
         // The crash sound turned looping off, so the engine loop is restored here.
         audio.clip = normalSpeed;
         audio.loop = true;
-        cheat = true;
+        shielded = true;
         shield.SetActive(true);
 	}
     // Update is called once per frame
     void Update()
 	{
-        // cheat is the post-revive grace period; cheatTime counts up to just over 3 seconds, then
-        // the shield turns off.
-        if(cheat)
+        // shielded is the post-revive grace period; shieldTime counts up to just over 3 seconds,
+        // then the shield turns off.
+        if(shielded)
 		{
-            if(cheatTime > 3)
+            if(shieldTime > 3)
 			{
-                cheatTime = 0;
-                cheat = false;
+                shieldTime = 0;
+                shielded = false;
                 shield.SetActive(false);
 			}
             else
 			{
-                cheatTime += Time.deltaTime;
+                shieldTime += Time.deltaTime;
 			}
 		}
         // Nothing moves or shifts until the countdown has ended, and never while dead or paused.
         if (!GM.dead && oneTwoThree.isGo && !GM.pause)
 		{
-            myPos.z = speed;
+            velocity.z = speed;
             speedoMeter.speed = speedo;
             // Non-Android builds read the keyboard; Android reads touches and the accelerometer.
             if (Application.platform != RuntimePlatform.Android)
             {
-                transform.Translate(myPos * Time.deltaTime);
+                transform.Translate(velocity * Time.deltaTime);
                 if (Input.GetKey (KeyCode.UpArrow))
                 {
                     speed = 15;
@@ -147,7 +147,7 @@ public class Player : MonoBehaviour
                     rareTyre.transform.Rotate (new Vector3 (0, 0, -speed / 5));
                 }
                 // Sideways drift follows the inverted horizontal axis at up to 3 units per second.
-                myPos.x = -Input.GetAxis("Horizontal") * 3;
+                velocity.x = -Input.GetAxis("Horizontal") * 3;
                 // Lean and yaw angles scale with speed, and so does their easing rate, so a faster
                 // bike leans further and sooner.
                 smoothSideMov.z = Mathf.LerpAngle(smoothSideMov.z, Input.GetAxis("Horizontal") * speed, Time.deltaTime * speed);
@@ -156,7 +156,7 @@ public class Player : MonoBehaviour
             }
             else
             {
-                transform.Translate(myPos * Time.deltaTime);
+                transform.Translate(velocity * Time.deltaTime);
                 // One or two fingers count as throttle; three or more fall through both branches
                 // and leave the previous state.
                 if (Input.touchCount == 1 || Input.touchCount == 2) {
@@ -207,7 +207,7 @@ public class Player : MonoBehaviour
                 transform.eulerAngles = smoothSideMov;
                 // Tilt steers in the opposite sense to the keyboard branch, at up to 5 units per
                 // second for a full x of 1.
-                myPos.x = x * 5;
+                velocity.x = x * 5;
             }
         }
     }
@@ -215,7 +215,7 @@ public class Player : MonoBehaviour
     {
         if(obj.gameObject.CompareTag("traffic"))
         {
-            if(!cheat)
+            if(!shielded)
             {
                 // Heading is saved so playerSaved can put the bike back upright.
                 rotForSave = transform.eulerAngles;

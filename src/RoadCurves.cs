@@ -34,7 +34,7 @@ public class RoadCurves : MonoBehaviour {
 		newAngle = materials[1].GetVector("_QOffset"); 
 	}
 	
-	void Regenrate()
+	void Regenerate()
 	{
 		print("Regenerate Called");
 		GenerateDirection(CurrentDirection);
@@ -45,71 +45,71 @@ public class RoadCurves : MonoBehaviour {
 	void GenerateDirection(MovingDirection oldDir)
 	{
 		print("Called With Direction Of " + CurrentDirection.ToString());
-		int d = 0;
+		int oldIndex = 0;
 		switch (oldDir) 
 		{
 		case MovingDirection.Left:
-			d = 1;
+			oldIndex = 1;
 			break;
 		case MovingDirection.Right:
-			d = 2;
+			oldIndex = 2;
 			break;
 		case MovingDirection.TopLeft:
-			d = 3;
+			oldIndex = 3;
 			break;
 		case MovingDirection.TopRight:
-			d = 4;
+			oldIndex = 4;
 			break;
 		case MovingDirection.BottomLeft:
-			d = 5;
+			oldIndex = 5;
 			break;
 		case MovingDirection.BottomRight:
-			d = 6;
+			oldIndex = 6;
 			break;
 		default:
 			break;
 		}
 		// Range(0,7) yields 0 to 6, so 0 and 1 both map to Left, making it twice as likely.
-		int TempRan = Random.Range(0,7);
-		if(TempRan == d)
+		int newIndex = Random.Range(0,7);
+		if(newIndex == oldIndex)
 		{
-			Regenrate();
+			Regenerate();
 		}
 		else
 		{
-			MovingDirection Temp = MovingDirection.Left;
-			switch (TempRan) 
+			MovingDirection newDirection = MovingDirection.Left;
+			switch (newIndex) 
 			{
 			case 0:
-				TempRan = 1;
-				Temp = MovingDirection.Left;
+				newIndex = 1;
+				newDirection = MovingDirection.Left;
 				break;
 			case 1:
-				Temp = MovingDirection.Left;
+				newDirection = MovingDirection.Left;
 				break;
 			case 2:
-				Temp = MovingDirection.Right;
+				newDirection = MovingDirection.Right;
 				break;
 			case 3:
-				Temp = MovingDirection.TopLeft;
+				newDirection = MovingDirection.TopLeft;
 				break;
 			case 4:
-				Temp = MovingDirection.TopRight;
+				newDirection = MovingDirection.TopRight;
 				break;
 			case 5:
-				Temp = MovingDirection.BottomLeft;
+				newDirection = MovingDirection.BottomLeft;
 				break;
 			case 6:
-				Temp = MovingDirection.BottomRight;
+				newDirection = MovingDirection.BottomRight;
 				break;
 			case 7:
-				TempRan = 6;
-				Temp = MovingDirection.BottomRight;
+				newIndex = 6;
+				newDirection = MovingDirection.BottomRight;
 				break;
 			default:
 				break;
 			}
-			CurrentDirection = Temp;
+			CurrentDirection = newDirection;
 		}
 	}
 	

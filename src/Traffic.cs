@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Traffic : MonoBehaviour
 {
-    private Vector3 myPos;
+    private Vector3 velocity;
     private float speed = -3f;
     public AudioClip blastSound;
     public GameObject blastEffect;
@@ -15,11 +15,11 @@ public class Traffic : MonoBehaviour
 
         if (!GM.pause && !GM.dead)
         {
-            transform.Translate(this.myPos * Time.deltaTime);
+            transform.Translate(this.velocity * Time.deltaTime);
         }
         else if (Application.loadedLevel == 0)
         {
-            transform.Translate(this.myPos * Time.deltaTime);
+            transform.Translate(this.velocity * Time.deltaTime);
         }
     }
 
@@ -37,6 +37,6 @@ public class Traffic : MonoBehaviour
 
     private void Start()
     {
-        this.myPos.z = this.speed;
+        this.velocity.z = this.speed;
     }
 }

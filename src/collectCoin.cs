@@ -8,7 +8,7 @@ public class collectCoin : MonoBehaviour {
 	private GameObject player;
 	private GameObject gm;
 	private float distance;
-	private bool far;
+	private bool collected;
 	private bool destroy;
 	private Vector3 destroyPosition;
 	
@@ -28,10 +28,10 @@ public class collectCoin : MonoBehaviour {
 			transform.position = destroyPosition;
 		}
 		this.distance = Vector3.Distance(this.player.transform.position, transform.position);
-		if (this.distance < 0.3f && !this.far)
+		if (this.distance < 0.3f && !this.collected)
 		{
-			// far guards against reporting the same coin more than once.
-			this.far = true;
+			// collected guards against reporting the same coin more than once.
+			this.collected = true;
 			this.gm.GetComponent<GM>().sendGem(transform.position);
 			destroyPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z + 3);
 			destroy = true;

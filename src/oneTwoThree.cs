@@ -9,9 +9,9 @@ public class oneTwoThree : MonoBehaviour
     public static bool isGo = false;
     public GUIText guiT;
     public int time;
-    private float fl = 1f;
+    private float counter = 1f;
 
-    private IEnumerator dis()
+    private IEnumerator clearText()
     {
         yield return new WaitForSeconds(0.5f);
         this.guiT.text = string.Empty;
@@ -28,15 +28,15 @@ public class oneTwoThree : MonoBehaviour
     {
         if (!isGo)
         {
-            this.fl += Time.deltaTime;
-            // fl starts at 1, so text shows 1, 2, 3 and GO comes about 2.5 seconds in once
+            this.counter += Time.deltaTime;
+            // counter starts at 1, so text shows 1, 2, 3 and GO comes about 2.5 seconds in once
             // rounding reaches 4.
-            this.time = Mathf.RoundToInt(this.fl);
+            this.time = Mathf.RoundToInt(this.counter);
             this.guiT.text = this.time.ToString();
             if (this.time > 3)
             {
                 this.guiT.text = "GO!";
-                StartCoroutine("dis");
+                StartCoroutine("clearText");
                 isGo = true;
             }
         }

@@ -2,28 +2,28 @@ using UnityEngine;
 
 public class setActive : MonoBehaviour {
 
-	float tm;
+	float timer;
 	public float time=2f;
-	bool sa=true;
+	bool canDeactivate=true;
 	void Awake()
 	{
-		tm=0;
-		sa=true;
+		timer=0;
+		canDeactivate=true;
 	}
 	// Update is called once per frame
 	void Update () {
 		// The object deactivates after time seconds. It then stops receiving Update, so the
 		// counter halts.
-		if(tm>=time)
+		if(timer>=time)
 		{
-			if(sa)
+			if(canDeactivate)
 			{
 				gameObject.SetActive(false);
             }
 		}
-		else if(tm<time)
+		else if(timer<time)
 		{
-			tm+=Time.deltaTime;
+			timer+=Time.deltaTime;
 		}
 	}
 	

@@ -15,19 +15,19 @@ public class spawner : MonoBehaviour
 		public	bool autoZ=true;
 		void Start ()
 		{
-				StartCoroutine ("Start3");
+				StartCoroutine ("DelayedStart");
 		}
-		IEnumerator Start3()
+		IEnumerator DelayedStart()
 		{	
 				// Outside scene 0, the first spawn comes 4 seconds plus waitTime after start.
 				if (Application.loadedLevel != 0)
 					yield return new WaitForSeconds (4);
 				if (autoZ)
 					zPositionObject = GameObject.Find ("car 1").transform;
-				StartCoroutine ("genrateObject");
-				StopCoroutine ("Start3");
+				StartCoroutine ("generateObject");
+				StopCoroutine ("DelayedStart");
 		}
-		IEnumerator genrateObject ()
+		IEnumerator generateObject ()
 		{
 				yield return new WaitForSeconds (waitTime);
 				if (isInLine)
@@ -37,12 +37,12 @@ public class spawner : MonoBehaviour
 								// This spawns 55 units ahead of the tracked object in a randomly
 								// picked lane. The integer Random.Range excludes its maximum, so
 								// indices stay valid.
-								GameObject gm = Instantiate (objects [Random.Range (0, objects.Length)], new Vector3 (xPositions [Random.Range (0, xPositions.Length)], yPosition, zPositionObject.position.z + 55), Quaternion.identity) as GameObject;
-								gm.transform.parent = parentTransform; 
+								GameObject spawned = Instantiate (objects [Random.Range (0, objects.Length)], new Vector3 (xPositions [Random.Range (0, xPositions.Length)], yPosition, zPositionObject.position.z + 55), Quaternion.identity) as GameObject;
+								spawned.transform.parent = parentTransform; 
 						} else if (Application.loadedLevel == 0)
 				{
-								GameObject gm = Instantiate (objects [Random.Range (0, objects.Length)], new Vector3 (xPositions [Random.Range (0, xPositions.Length)], yPosition, zPositionObject.position.z + 55), Quaternion.identity) as GameObject;
-								gm.transform.parent = parentTransform; 
+								GameObject spawned = Instantiate (objects [Random.Range (0, objects.Length)], new Vector3 (xPositions [Random.Range (0, xPositions.Length)], yPosition, zPositionObject.position.z + 55), Quaternion.identity) as GameObject;
+								spawned.transform.parent = parentTransform; 
 						}
 				} else
 			{
@@ -50,16 +50,16 @@ public class spawner : MonoBehaviour
 				{
 								// The float Random.Range picks any x between the two bounds,
 								// inclusive.
-								GameObject gm = Instantiate (objects [Random.Range (0, objects.Length)], new Vector3 (Random.Range (xMinusPosition, xPlusPosition), yPosition, zPositionObject.position.z + 55), Quaternion.identity) as GameObject;
-								gm.transform.parent = parentTransform; 
+								GameObject spawned = Instantiate (objects [Random.Range (0, objects.Length)], new Vector3 (Random.Range (xMinusPosition, xPlusPosition), yPosition, zPositionObject.position.z + 55), Quaternion.identity) as GameObject;
+								spawned.transform.parent = parentTransform; 
 						} 
 			else if (Application.loadedLevel == 0)
 				{
-								GameObject gm = Instantiate (objects [Random.Range (0, objects.Length)], new Vector3 (Random.Range (xMinusPosition, xPlusPosition), yPosition, zPositionObject.position.z + 55), Quaternion.identity) as GameObject;
-								gm.transform.parent = parentTransform; 
+								GameObject spawned = Instantiate (objects [Random.Range (0, objects.Length)], new Vector3 (Random.Range (xMinusPosition, xPlusPosition), yPosition, zPositionObject.position.z + 55), Quaternion.identity) as GameObject;
+								spawned.transform.parent = parentTransform; 
 						}
 				}
 				// The coroutine restarts itself, giving one spawn attempt every waitTime seconds.
-				StartCoroutine ("genrateObject");
+				StartCoroutine ("generateObject");
 		}
 }
