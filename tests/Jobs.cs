@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job, in the order of the start issue.</summary>
+/// <summary>One test for each thing the game does, from the main menu to the credits.</summary>
 public class Jobs : Play
 {
     [Fact]
