@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (not to be had here): objects, components and transforms, with
 // no renderer and no sound device.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
